@@ -1,11 +1,11 @@
-// One test a job of ../shared/JOBS.md, then the branches they rest on. Each test builds its scene
+// One test for each script's job, then the branches they rest on. Each test builds its scene
 // with the example's own methods and runs frames on the stand-in engine, one test at a time.
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class ScriptTests {
 	
-	public JobTests(){
+	public ScriptTests(){
 		Engine.Reset();
 		Globals.resetValues();
 	}
