@@ -1,4 +1,4 @@
-// The start: plays Unity's part. It builds the objects that the scripts look up, runs frames and
+// Plays Unity's part: it builds the objects that the scripts look up, runs frames and
 // prints what the scripts did. Usage: LEVEL (a number), or front.
 using System;
 using UnityEngine;
