@@ -42,8 +42,7 @@ public class LensFlareLight : MonoBehaviour {
 			_flare.transform.LookAt(Globals.mainCamera);
 			// Dot of camera forward with the light's backward axis: 1 when facing each other, 0
 			// side-on, negative behind, which hides the flare.
-			float flDot = Vector3.Dot(Globals.mainCamera.forward,-this.transform.forward);
-			_dirIntensity = flDot;
+			_dirIntensity = Vector3.Dot(Globals.mainCamera.forward,-this.transform.forward);
 			setIntensity(_intensity);
 			
 			// Intensity 0.5 seen at dot 0.8 gives scale and alpha 0.4.
